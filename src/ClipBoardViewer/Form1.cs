@@ -8,6 +8,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
 using ClipBoardViewer.Properties;
+using ClipboardExtender;
+using ToolStripTextBox = ClipboardExtender.ToolStripTextBox;
 
 namespace ClipBoardViewer {
     public partial class Form1 : Form {
@@ -567,7 +569,8 @@ namespace ClipBoardViewer {
             // nothing is selected.
             if ( listBox1.SelectedIndex == -1 ) {
                 listBox1.ContextMenuStrip = null;
-                ツールTToolStripMenuItem.DropDown = null;
+                // An empty drop-down in place of null, which Mono's setter does not take.
+                ツールTToolStripMenuItem.DropDown = new ToolStripDropDownMenu();
                 ツールTToolStripMenuItem.Enabled = false;
             } else {
                 listBox1.ContextMenuStrip = contextMenuStrip2;
@@ -583,8 +586,8 @@ namespace ClipBoardViewer {
             int preIndex = listBox1.SelectedIndex;
 
             // A file list adds one path per line. The final line break is trimmed, so a single
-            // file gives just its path.
-            if ( Clipboard.ContainsFileDropList() ) {
+            // file gives just its path. Mono answers true for any clipboard, then gives no list.
+            if ( Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList() != null ) {
                 foreach ( string s in Clipboard.GetFileDropList() ) {
                     text += s + Environment.NewLine;
                 }
