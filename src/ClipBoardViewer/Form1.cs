@@ -606,6 +606,10 @@ namespace ClipBoardViewer {
                 int i = listBox1.Items.IndexOf(new ClipBoardItem(text));
                 listBox1.Items.RemoveAt(i);
                 listBox1.Items.Insert(0, new ClipBoardItem(text));
+                // Entries below the moved one keep their places, and the moved one is the new top.
+                if ( preIndex >= i ) {
+                    preIndex = preIndex == i ? 0 : preIndex - 1;
+                }
             }
 
             listBox1.SelectedIndices.Clear();

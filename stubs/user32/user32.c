@@ -142,23 +142,47 @@ int ChangeClipboardChain(Window hwnd_remove, Window hwnd_next) {
     return 1;
 }
 
+static Window only_child(Window hwnd) {
+    Window root_return, parent, *children = NULL, child = 0;
+    unsigned int count = 0;
+    if (XQueryTree(display, hwnd, &root_return, &parent, &children, &count) && count == 1)
+        child = children[0];
+    if (children)
+        XFree(children);
+    return child;
+}
+
+/* A form's handle on Mono's X11 driver is the one child of its top-level X window, so that child
+ * stands for the top-level window, as its handle does on Windows. */
 Window GetForegroundWindow(void) {
-    Window focus;
+    Window focus, child;
     int revert_to;
     if (!connected())
         return 0;
     XGetInputFocus(display, &focus, &revert_to);
-    return focus == PointerRoot ? 0 : focus;
+    if (focus == PointerRoot || focus == None)
+        return 0;
+    child = only_child(focus);
+    return child ? child : focus;
 }
 
+/* 0 for a top-level window: a child of the root, or one that a window manager framed (WM_STATE). */
 Window GetParent(Window hwnd) {
     Window root_return, parent = 0, *children = NULL;
     unsigned int count;
+    Atom type = None;
+    int format;
+    unsigned long items, after;
+    unsigned char *data = NULL;
     if (!connected() || !XQueryTree(display, hwnd, &root_return, &parent, &children, &count))
         return 0;
     if (children)
         XFree(children);
-    return parent == root_return ? 0 : parent;
+    XGetWindowProperty(display, hwnd, XInternAtom(display, "WM_STATE", False), 0, 0, False,
+                       AnyPropertyType, &type, &format, &items, &after, &data);
+    if (data)
+        XFree(data);
+    return parent == root_return || type != None ? 0 : parent;
 }
 
 int SetForegroundWindow(Window hwnd) {
