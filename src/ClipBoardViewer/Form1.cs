@@ -824,6 +824,8 @@ namespace ClipBoardViewer {
                 Save();
                 hotKey.Dispose();
                 cbw.Dispose();
+                // Mono's NotifyIcon( IContainer ) stays out of components, which would dispose it.
+                notifyIcon1.Dispose();
                 if ( migemo != null ) {
                     migemo.Dispose();
                 }
