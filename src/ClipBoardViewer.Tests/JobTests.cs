@@ -3,7 +3,6 @@ using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using ClipboardExtender;
 using Xunit;
@@ -14,12 +13,6 @@ namespace ClipBoardViewer.Tests {
     public class JobTests {
         public const string Reverse = "public class Reverse { public static void Run( ClipBoardViewer.ExtensionArgs args ) {"
             + " System.Array.Reverse( args.Values ); args.Out = string.Join( \",\", args.Values ); } }";
-
-        public static void WriteHistory( object history ) {
-            using ( Stream s = File.Create( Beside( "history.dat" ) ) ) {
-                new BinaryFormatter().Serialize( s, history );
-            }
-        }
 
         [Fact]
         public void Start() {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Drawing;
@@ -55,7 +54,7 @@ namespace ClipBoardViewer.Tests {
 
         [Fact]
         public void BrokenOrForeignHistoryIsReported() {
-            foreach ( Action write in new Action[ ] { () => File.WriteAllText( Beside( "history.dat" ), "broken" ), () => JobTests.WriteHistory( new List<int> { 1 } ) } ) {
+            foreach ( Action write in new Action[ ] { () => File.WriteAllText( Beside( "history.dat" ), "broken" ), () => WriteHistory( new List<int> { 1 } ) } ) {
                 Run( () => {
                     Ui.Start();
                     write();

@@ -122,6 +122,12 @@ namespace ClipBoardViewer.Tests {
             }
         }
 
+        public static void WriteHistory( object history ) {
+            using ( Stream s = File.Create( Beside( "history.dat" ) ) ) {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize( s, history );
+            }
+        }
+
         public static T Get<T>( Form1 form, string name ) {
             return (T)typeof( Form1 ).GetField( name, BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( form );
         }
