@@ -43,8 +43,8 @@ namespace ClipBoardViewer {
         public Regex GetRegex( string word ) {
             IntPtr answer = migemo_query( migemoObject, toBytes( word ) );
             List<byte> bytes = new List<byte>();
-            for ( int i = 0; Marshal.ReadByte( answer, i ) != 0; i++ ) {
-                bytes.Add( Marshal.ReadByte( answer, i ) );
+            for ( byte b; (b = Marshal.ReadByte( answer, bytes.Count )) != 0; ) {
+                bytes.Add( b );
             }
             migemo_release( migemoObject, answer );
             return new Regex( Encoding.UTF8.GetString( bytes.ToArray() ) );
