@@ -17,7 +17,7 @@ namespace ClipBoardViewer.Tests {
         [Fact]
         public void Start() {
             Run( () => {
-                Ui.Start();
+                Exit( Ui.Start() );
                 WriteHistory( new ArrayList { "h1", "h2" } );
                 File.WriteAllText( Beside( "setting.ini" ), "[size]\nx=222\n" );
                 Extension( "Reverse.cs", Reverse );
@@ -211,7 +211,7 @@ namespace ClipBoardViewer.Tests {
                 Assert.Equal( "", Clipboard.GetText() );
                 Get<ToolStripMenuItem>( form, "再登録RToolStripMenuItem" ).PerformClick();
                 Copy( form, "after" );
-                Idle( 2100 );
+                Rest( form );
                 Get<ToolStripMenuItem>( form, "toolStripMenuItem6" ).PerformClick();
                 Pump( () => form.IsDisposed );
                 Assert.True( File.Exists( Beside( "history.dat" ) ) );

@@ -31,7 +31,7 @@ namespace ClipBoardViewer.Tests {
         [Fact]
         public void RecordingTakesFileListsSkipsNoTextKeepsMaxCountAndTheSelection() {
             Run( () => {
-                Ui.Start();
+                Exit( Ui.Start() );
                 new IniFile( Beside( "setting.ini" ) )[ "History", "MaxCount" ] = "3";
                 Form1 form = Ui.Start( false );
                 Copy( form, "a" );
@@ -56,7 +56,7 @@ namespace ClipBoardViewer.Tests {
         public void BrokenOrForeignHistoryIsReported() {
             foreach ( Action write in new Action[ ] { () => File.WriteAllText( Beside( "history.dat" ), "broken" ), () => WriteHistory( new List<int> { 1 } ) } ) {
                 Run( () => {
-                    Ui.Start();
+                    Exit( Ui.Start() );
                     write();
                     Form1 form = Ui.Start( false );
                     Assert.Contains( "history.dat", Reported.Message );

@@ -61,10 +61,24 @@ namespace ClipBoardViewer.Tests {
             return form;
         }
 
+        /// <summary>Waits until the tray icon, which turns for 2 s after a copy on a thread that
+        /// needs the form, has rested on its first icon for a second.</summary>
+        public static void Rest( Form1 form ) {
+            NotifyIcon tray = Get<NotifyIcon>( form, "notifyIcon1" );
+            System.Drawing.Icon first = Get<System.Drawing.Icon[ ]>( form, "icons" )[ 0 ], shown = null;
+            DateTime still = DateTime.Now;
+            while ( tray.Icon != first || DateTime.Now < still.AddSeconds( 1 ) ) {
+                if ( tray.Icon != shown ) {
+                    shown = tray.Icon;
+                    still = DateTime.Now;
+                }
+                Idle( 20 );
+            }
+        }
+
         /// <summary>Ends the program as 終了 does, without ending the test run's message loop.</summary>
         public static void Exit( Form1 form ) {
-            // The tray icon turns for 2 s after a copy, on a thread that needs the form.
-            Idle( 2100 );
+            Rest( form );
             Call( form, "Form1_FormClosing", form, new FormClosingEventArgs( CloseReason.ApplicationExitCall, false ) );
             form.Dispose();
         }
