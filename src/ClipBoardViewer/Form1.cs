@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -587,8 +588,9 @@ namespace ClipBoardViewer {
 
             // A file list adds one path per line. The final line break is trimmed, so a single
             // file gives just its path. Mono answers true for any clipboard, then gives no list.
-            if ( Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList() != null ) {
-                foreach ( string s in Clipboard.GetFileDropList() ) {
+            StringCollection files = Clipboard.ContainsFileDropList() ? Clipboard.GetFileDropList() : null;
+            if ( files != null ) {
+                foreach ( string s in files ) {
                     text += s + Environment.NewLine;
                 }
                 text = text.TrimEnd( '\n', '\r' );
