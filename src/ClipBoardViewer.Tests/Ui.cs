@@ -67,13 +67,13 @@ namespace ClipBoardViewer.Tests {
             NotifyIcon tray = Get<NotifyIcon>( form, "notifyIcon1" );
             System.Drawing.Icon first = Get<System.Drawing.Icon[ ]>( form, "icons" )[ 0 ], shown = null;
             DateTime still = DateTime.Now;
-            while ( tray.Icon != first || DateTime.Now < still.AddSeconds( 1 ) ) {
+            Pump( () => {
                 if ( tray.Icon != shown ) {
                     shown = tray.Icon;
                     still = DateTime.Now;
                 }
-                Idle( 20 );
-            }
+                return tray.Icon == first && DateTime.Now >= still.AddSeconds( 1 );
+            }, 10 );
         }
 
         /// <summary>Ends the program as 終了 does, without ending the test run's message loop.</summary>
