@@ -111,9 +111,13 @@ namespace ClipBoardViewer.Tests {
         public void Search() {
             Run( () => {
                 Form1 form = Ui.Start();
-                foreach ( string text in new[ ] { "検索 3", "foo", "検索 1", "bar" } ) Copy( form, text );
                 ListBox list = Get<ListBox>( form, "listBox1" );
-                Get<ClipboardExtender.ToolStripTextBox>( form, "searchTextBox" ).TextBox.Text = "Kensaku";
+                TextBox box = Get<ClipboardExtender.ToolStripTextBox>( form, "searchTextBox" ).TextBox;
+                box.Text = "検索";
+                Call( form, "次を検索NToolStripMenuItem_Click", null, EventArgs.Empty );
+                Assert.Equal( -1, list.SelectedIndex );
+                foreach ( string text in new[ ] { "検索 3", "foo", "検索 1", "bar" } ) Copy( form, text );
+                box.Text = "Kensaku";
                 Assert.Equal( 1, list.SelectedIndex );
                 Call( form, "次を検索NToolStripMenuItem_Click", null, EventArgs.Empty );
                 Assert.Equal( 3, list.SelectedIndex );

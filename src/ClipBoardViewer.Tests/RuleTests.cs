@@ -119,5 +119,13 @@ namespace ClipBoardViewer.Tests {
             Assert.Equal( "a", new ClipBoardItem( "a\r\nb" ).ViewText );
             Assert.Equal( new string( 'x', 256 ) + "...", new ClipBoardItem( new string( 'x', 300 ) ).ViewText );
         }
+
+        [Fact]
+        public void ItemsAreNeverEqualToNull() {
+            ClipBoardItem item = new ClipBoardItem( "a" ), none = null;
+            Assert.False( item == none );
+            Assert.False( none == item );
+            Assert.True( item != none );
+        }
     }
 }

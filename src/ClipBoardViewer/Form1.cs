@@ -369,10 +369,13 @@ namespace ClipBoardViewer {
             if ( searchTextBox.TextBox.Text.Length > 0 ) {
                 // At the last item the selection is stepped back one, so the search starts at the
                 // last item again instead of past the end. With 10 items and 9 selected, the
-                // search starts at 9.
+                // search starts at 9. A single item is only deselected, and an empty list has
+                // nothing to step back to.
                 if ( listBox1.SelectedIndex == listBox1.Items.Count - 1 ) {
                     listBox1.SelectedIndices.Clear();
-                    listBox1.SelectedIndices.Add(listBox1.Items.Count - 2);
+                    if ( listBox1.Items.Count > 1 ) {
+                        listBox1.SelectedIndices.Add(listBox1.Items.Count - 2);
+                    }
                 }
                 
                 search( searchTextBox.TextBox.Text, listBox1.SelectedIndex + 1, listBox1.Items.Count - 1, 1 );
@@ -708,21 +711,25 @@ namespace ClipBoardViewer {
             // does not block exit.
             new Thread( new ThreadStart(
             () => {
-                for ( int i = 0; i < 2; i++ ) {
-                    for ( int j = 1; j <= icons.Length; j++ ) {
-                        if ( j == icons.Length ) {
-                            this.Invoke( new Action<Icon>(
-                                ( icon ) => { notifyIcon1.Icon = icon; } ),
-                                icons[ 0 ] );
-                        } else {
+                try {
+                    for ( int i = 0; i < 2; i++ ) {
+                        for ( int j = 1; j <= icons.Length; j++ ) {
+                            if ( j == icons.Length ) {
+                                this.Invoke( new Action<Icon>(
+                                    ( icon ) => { notifyIcon1.Icon = icon; } ),
+                                    icons[ 0 ] );
+                            } else {
 
-                            this.Invoke( new Action<Icon>(
-                                ( icon ) => { notifyIcon1.Icon = icon; } ),
-                                icons[ j ] );
+                                this.Invoke( new Action<Icon>(
+                                    ( icon ) => { notifyIcon1.Icon = icon; } ),
+                                    icons[ j ] );
+                            }
+                            Thread.Sleep( 250 );
                         }
-                        Thread.Sleep( 250 );
-                    }
 
+                    }
+                } catch ( InvalidOperationException ) {
+                    // The form was closed on exit while the icon turned, so the turning ends here.
                 }
             }
             ) ) { IsBackground = true }.Start();

@@ -41,7 +41,7 @@ namespace ClipboardExtender
 
         public override bool Equals(object obj)
         {
-            return Equals((ClipBoardItem)obj);
+            return Equals(obj as ClipBoardItem);
         }
 
         public override int GetHashCode()
@@ -70,7 +70,7 @@ namespace ClipboardExtender
 
         public static bool operator ==(ClipBoardItem item1, ClipBoardItem item2)
         {
-            return item1.Equals(item2);
+            return ReferenceEquals(item1, null) ? ReferenceEquals(item2, null) : item1.Equals(item2);
         }
 
         public static bool operator !=(ClipBoardItem item1, ClipBoardItem item2)
@@ -82,7 +82,7 @@ namespace ClipboardExtender
 
         public bool Equals(ClipBoardItem other)
         {
-            return other.Text == Text;
+            return !ReferenceEquals(other, null) && other.Text == Text;
         }
 
         #endregion
