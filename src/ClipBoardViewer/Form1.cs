@@ -662,7 +662,7 @@ namespace ClipBoardViewer {
         private bool IsHit( string searchValues, string text ) {
 
 
-            bool isLoopOut = true;
+            bool isHit = true;
             // Line breaks are removed so a term can match across lines. Terms are lowercased too,
             // so matching ignores case.
             text = text.ToLower().Replace( Environment.NewLine, "" );
@@ -682,7 +682,7 @@ namespace ClipBoardViewer {
                 if ( useMigemo ) {
                     // Full-width digits are mapped to ASCII before building the regex. The offset
                     // is 0xFF10 - 0x30 = 0xFEE0.
-                    int diff = (int)'０' - (int)'0';
+                    int diff = '０' - '0';
                     for ( char c = '０'; c <= '９'; c++ ) {
                         value = value.Replace( c, (char)(c - diff) );
                     }
@@ -698,11 +698,11 @@ namespace ClipBoardViewer {
                 isMatch = not ? !isMatch : isMatch;
 
                 if ( !isMatch ) {
-                    isLoopOut = false;
+                    isHit = false;
                     break;
                 }
             }
-            return isLoopOut;
+            return isHit;
         }
 
         private void NotifyIconAnimation() {
