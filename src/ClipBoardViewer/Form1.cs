@@ -314,7 +314,7 @@ namespace ClipBoardViewer {
 
             // Read after the history is loaded, so a loaded list longer than MaxCount is trimmed
             // only on the next clipboard change.
-            historySize = int.Parse( setting_ini.GetValue( "History", "MaxCount", "1000" ) );
+            historySize = int.Parse( setting_ini.GetValue( "History", "MaxCount", historySize.ToString() ) );
         }
 
         /// <summary>
