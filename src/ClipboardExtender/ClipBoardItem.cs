@@ -34,8 +34,7 @@ namespace ClipboardExtender
                     }
                 }
 
-                // viewText is already set by this point, so the fallback never runs.
-                return viewText ?? (viewText = Text.Split('\r', '\n')[0]);
+                return viewText;
             }
         }
 

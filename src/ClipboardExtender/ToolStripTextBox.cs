@@ -18,10 +18,9 @@ namespace ClipboardExtender
         }
 
         /// <summary>
-        /// Hides the item's own menu so right-clicks inside the hosted TextBox show this menu
-        /// instead.
+        /// The hosted TextBox's menu, so right-clicks inside the TextBox show this menu.
         /// </summary>
-        public new ContextMenuStrip ContextMenuStrip
+        public ContextMenuStrip ContextMenuStrip
         {
             get { return Control.ContextMenuStrip; }
             set { Control.ContextMenuStrip = value; }
