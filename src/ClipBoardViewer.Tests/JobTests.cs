@@ -9,7 +9,7 @@ using Xunit;
 using static ClipBoardViewer.Tests.Ui;
 
 namespace ClipBoardViewer.Tests {
-    /// <summary>One test a job of ../shared/JOBS.md, through Form1 as Program starts it.</summary>
+    /// <summary>One test for each thing the program does, through Form1 as Program starts it.</summary>
     public class JobTests {
         public const string Reverse = "public class Reverse { public static void Run( ClipBoardViewer.ExtensionArgs args ) {"
             + " System.Array.Reverse( args.Values ); args.Out = string.Join( \",\", args.Values ); } }";

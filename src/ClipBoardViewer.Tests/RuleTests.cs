@@ -10,7 +10,7 @@ using Xunit;
 using static ClipBoardViewer.Tests.Ui;
 
 namespace ClipBoardViewer.Tests {
-    /// <summary>The rules and error paths that the jobs rest on.</summary>
+    /// <summary>The rules and error paths that what the program does rests on.</summary>
     public class RuleTests {
         [Fact]
         public void SearchTermsAreAndedNegatedCaseFreeAndUpperCaseOnesGoThroughMigemo() {
